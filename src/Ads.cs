@@ -64,5 +64,10 @@ public class Ads : MonoBehaviour                                              //
 
 	public void showVideo()
 	{
+		P("Video reklam gösteriliyor.");
+
+		StartAppWrapper.loadAd(StartAppWrapper.AdMode.VIDEO);
+		StartAppWrapper.showAd();
+		StartAppWrapper.loadAd();
 	}
 }
