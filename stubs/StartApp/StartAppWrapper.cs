@@ -25,10 +25,10 @@ namespace StartApp {
 		/// <summary>
 		/// Shows the loaded ad once; with none loaded nothing is shown.
 		/// </summary>
-		public static bool showAd() {
+		public static void showAd() {
 			if (loaded == null) {
 				Console.WriteLine("[StartApp] no ad loaded");
-				return false;
+				return;
 			}
 			AdMode mode = loaded.Value;
 			loaded = null;
@@ -40,7 +40,6 @@ namespace StartApp {
 				if (mode == AdMode.REWARDED_VIDEO && listener != null)
 					listener.onVideoCompleted();
 			}
-			return true;
 		}
 
 		public static void setVideoListener(VideoListener videoListener) {
