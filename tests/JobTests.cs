@@ -36,6 +36,11 @@ public class JobTests {
 		return GameObject.Find(name) != null;
 	}
 
+	static void AssertCarAndFinishAt(string carPoint, string finishPoint) {
+		Assert.Equal(GameObject.Find(carPoint).transform.position, GameObject.Find("Car(Clone)").transform.position);
+		Assert.Equal(GameObject.Find(finishPoint).transform.position, GameObject.Find("Finish(Clone)").transform.position);
+	}
+
 	[Fact]
 	public void MainMenuOpensWithTheSavedSkinAndLoopsCameraClipZero() {
 		Start("0_MainMenu", "bodyText 2");
@@ -179,16 +184,14 @@ public class JobTests {
 		Start("2_Game", "ToLevel 12");
 		Assert.True(Active("Road_6"));
 		Assert.Equal(1, Engine.objects.Count(o => o.name.StartsWith("Road_")));
-		Assert.Equal(GameObject.Find("FinishPoint_6").transform.position, GameObject.Find("Car(Clone)").transform.position);
-		Assert.Equal(GameObject.Find("StartPoint_6").transform.position, GameObject.Find("Finish(Clone)").transform.position);
+		AssertCarAndFinishAt("FinishPoint_6", "StartPoint_6");
 		Assert.Equal(new[] { 200f, 300f, 400f }, Engine.objects.Where(o => o.name == "Barrel(Clone)" || o.name == "Rock(Clone)").Select(o => o.transform.position.z - o.transform.position.z % 100).OrderBy(z => z));
 	}
 
 	[Fact]
 	public void OddLevelRunsForwardAndAFirstStartStoresLevelOne() {
 		Start("2_Game", "ToLevel 3");
-		Assert.Equal(GameObject.Find("StartPoint_2").transform.position, GameObject.Find("Car(Clone)").transform.position);
-		Assert.Equal(GameObject.Find("FinishPoint_2").transform.position, GameObject.Find("Finish(Clone)").transform.position);
+		AssertCarAndFinishAt("StartPoint_2", "FinishPoint_2");
 		Start("2_Game");
 		Assert.Equal(1, PlayerPrefs.GetInt("ToLevel"));
 		Assert.False(Active("Car(Clone)"));
