@@ -25,7 +25,7 @@ public class MainMenu : MonoBehaviour {
 
 	void Update(){
 
-			if (Input.GetKey(KeyCode.Escape))
+			if (Input.GetKeyDown(KeyCode.Escape))
 			{
 
 			// While the body change panel is open, Escape closes it instead of quitting.

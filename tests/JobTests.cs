@@ -118,6 +118,10 @@ public class JobTests {
 		Assert.False(Active("BodyPanel"));
 		Assert.False(Engine.quit);
 		Start("0_MainMenu");
+		Do("click Body", "key Escape", "key Escape", "key Escape");
+		Assert.True(Active("MenuPanel"));
+		Assert.False(Engine.quit);
+		Start("0_MainMenu");
 		Do("key Escape");
 		Assert.True(Engine.quit);
 	}

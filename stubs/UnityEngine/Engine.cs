@@ -224,13 +224,14 @@ namespace UnityEngine {
 
 	/// <summary>
 	/// Unity's part: the scenes by name, the scene's objects in creation order, frame time, held
-	/// keys, and the scene to load at the end of the frame.
+	/// keys (this frame's and the frame before's), and the scene to load at the end of the frame.
 	/// </summary>
 	public static class Engine {
 		public static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		public static Dictionary<string, Object> resources = new Dictionary<string, Object>();
 		public static List<GameObject> objects = new List<GameObject>();
 		public static HashSet<KeyCode> keys = new HashSet<KeyCode>();
+		internal static HashSet<KeyCode> keysBefore = new HashSet<KeyCode>();
 		public static float time;
 		public static bool quit;
 		public const float frameTime = 1f / 30f;
@@ -288,6 +289,7 @@ namespace UnityEngine {
 				if (b.gameObject.activeInHierarchy)
 					b.Call("Update");
 			time += frameTime;
+			keysBefore = new HashSet<KeyCode>(keys);
 			keys.Clear();
 			foreach (KeyValuePair<GameObject, float> due in destroyQueue.Where(d => d.Value <= time).ToList()) {
 				destroyQueue.Remove(due);

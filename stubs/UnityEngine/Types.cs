@@ -146,6 +146,13 @@ namespace UnityEngine {
 		public static bool GetKey(KeyCode key) {
 			return Engine.keys.Contains(key);
 		}
+
+		/// <summary>
+		/// True on the frame the key is first held: held now, and not in the frame before.
+		/// </summary>
+		public static bool GetKeyDown(KeyCode key) {
+			return Engine.keys.Contains(key) && !Engine.keysBefore.Contains(key);
+		}
 	}
 
 	public class HideInInspector : Attribute { }
