@@ -240,10 +240,10 @@ public class LevelMenuSystem : MonoBehaviour
                 }
                 //locavydeki levelsayısını göre butonların clickleme işini yapan işi if
 
-                int color = IntParseFast(b.GetComponentInChildren<Text>().text.ToString());
+                int level = IntParseFast(b.GetComponentInChildren<Text>().text);
                 // A button is locked when its label is above the saved LevelCount. Example:
                 // LevelCount 5 leaves 1 to 5 playable.
-                if (color > nextLevel)
+                if (level > nextLevel)
                 {
                     b.interactable = false;
                     b.GetComponent<Image>().sprite = LvlBtnDisableBg;
@@ -264,7 +264,7 @@ public class LevelMenuSystem : MonoBehaviour
         // Example: LevelCount 23 gives (23 - 1) / 10 = 2, the third page.
         int levelCount = PlayerPrefs.GetInt(ID_LMS_NEXT_LEVEL, 1);
 
-        return (int)(levelCount - 1) / 10;
+        return (levelCount - 1) / 10;
     }
 	#endregion
 
@@ -291,10 +291,10 @@ public class LevelMenuSystem : MonoBehaviour
     {
 		AudioSource.PlayClipAtPoint(audioClip,Camera.main.transform.position);
 
-		int levelCount = IntParseFast(b.GetComponentInChildren<Text>().text.ToString());
+		int level = IntParseFast(b.GetComponentInChildren<Text>().text);
 		
         // The game scene reads the chosen level from "ToLevel".
-        PlayerPrefs.SetInt("ToLevel", levelCount);
+        PlayerPrefs.SetInt("ToLevel", level);
         Application.LoadLevel("2_Game");
     }
 	#endregion
