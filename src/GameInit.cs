@@ -11,7 +11,7 @@ public class GameInit : MonoBehaviour {
 	public GameObject[] EnemyObjects;
 	
 	public int ToLevel = 1;
-	private int lastToLevel = 1;
+	private int mapSet = 1;
 
 	/// <summary>
 	/// Kaç adet araç olduğu (CarBuyControl.cs içindedir.)
@@ -118,7 +118,7 @@ public class GameInit : MonoBehaviour {
 			ToLevel = PlayerPrefs.GetInt( "ToLevel" );
 			// Each track set serves two levels. Levels 1 and 2 use set 1, levels 3 and 4 use set
 			// 2, and so on. ToLevel must be 1 to 80 or this index is out of range.
-			lastToLevel = MapSets[ToLevel-1];
+			mapSet = MapSets[ToLevel-1];
 			
 			//Hangi pistsetinden çekilmesi gerektiği
 			SetupRoad(MapSets[ToLevel - 1]);
@@ -127,13 +127,13 @@ public class GameInit : MonoBehaviour {
 			// at FinishPoint_2.
 			if (ToLevel % 2 == 1)
 			{
-				StartPoint = GameObject.Find( "StartPoint_"  + lastToLevel );
-				FinishPoint = GameObject.Find( "FinishPoint_" + lastToLevel );
+				StartPoint = GameObject.Find( "StartPoint_"  + mapSet );
+				FinishPoint = GameObject.Find( "FinishPoint_" + mapSet );
 			}
 			else
 			{
-				StartPoint = GameObject.Find( "FinishPoint_"  + lastToLevel );
-				FinishPoint = GameObject.Find( "StartPoint_" + lastToLevel );
+				StartPoint = GameObject.Find( "FinishPoint_"  + mapSet );
+				FinishPoint = GameObject.Find( "StartPoint_" + mapSet );
 				
 			}
 			
@@ -151,14 +151,14 @@ public class GameInit : MonoBehaviour {
 	/// </summary>
 	void SetupEnemyObjects(){
 		// Markerların ortalarına düşmesi için []
-		for (int i = 0; i < GameObject.Find("Level_" +  lastToLevel).transform.childCount; i++) {
-			Debug.Log("Markers Count: " + GameObject.Find("Level_" +  lastToLevel).transform.childCount);
+		for (int i = 0; i < GameObject.Find("Level_" +  mapSet).transform.childCount; i++) {
+			Debug.Log("Markers Count: " + GameObject.Find("Level_" +  mapSet).transform.childCount);
 			// Levelin başlangıcına bakılmıyor
-			if (i == 0 || i == GameObject.Find("Level_" +  lastToLevel).transform.childCount)
+			if (i == 0 || i == GameObject.Find("Level_" +  mapSet).transform.childCount)
 				continue;
 			
 			// Nesnenin spawn etmesi neredeyse ona denk geliyor.
-			bool chanceToBeSpawned = Random.Range(0, 2) < lastToLevel;
+			bool chanceToBeSpawned = Random.Range(0, 2) < mapSet;
 			// Random.Range(0, 2) gives 0 or 1. For set 1 this is a 50% chance; for set 2 and above
 			// an obstacle spawns at every marker.
 			if (chanceToBeSpawned){
@@ -167,13 +167,13 @@ public class GameInit : MonoBehaviour {
 				GameObject thisobject = EnemyObjects[Random.Range(0, EnemyObjects.Length)];
 				// The source object itself is moved, and Instantiate copies its current position
 				// and rotation.
-				thisobject.transform.position = GameObject.Find("Level_" +  lastToLevel + "/Marker_" + (i +1)).transform.position;
+				thisobject.transform.position = GameObject.Find("Level_" +  mapSet + "/Marker_" + (i +1)).transform.position;
 				
 				// Adds 0 to 1.2 sideways, 0.8 upward and 0 to 4.5 forward.
 				thisobject.transform.position = new Vector3(thisobject.transform.position.x + Random.Range(0.0f, 1.2f), thisobject.transform.position.y + 0.8f , thisobject.transform.position.z + Random.Range(0.0f, 4.5f));		
 				
 				//Shaked nesnesini  çevirmek için markerın dönme meyli kullanılması için rotation atandı
-				thisobject.transform.rotation = GameObject.Find("Level_" +  lastToLevel + "/Marker_" + (i +1)).transform.rotation;		
+				thisobject.transform.rotation = GameObject.Find("Level_" +  mapSet + "/Marker_" + (i +1)).transform.rotation;		
 				
 				Instantiate(thisobject);
 			}
