@@ -1,4 +1,4 @@
-// One test a job of ../shared/DESIGN.md, through the example's scenes and commands, then the
+// One test for each thing the game does, through the example's scenes and commands, then the
 // branches they rest on. The engine's state is static, so the tests are in one class: xunit runs
 // them one at a time, and each starts from fresh saved values and a fresh scene.
 using System;
@@ -8,7 +8,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class JobTests {
+public class GameTests {
 	StringWriter output = new StringWriter();
 
 	void Start(string scene, params string[] prefs) {
